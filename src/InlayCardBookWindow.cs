@@ -63,10 +63,12 @@ public class InlayCardBookWindow : WindowBase
     /// Entry point: the card must be set before the refreshes below, and inlayUid is used by every
     /// pill use.
     /// </summary>
-    public void init(Card showCard)
+    public void init(Card showCard, int showType = 0, List<Equip> showChatEquips = null)
     {
         MaskWindow.UnlockUI();
         this.showCard = showCard;
+        this.showType = showType;
+        this.showChatEquips = showChatEquips;
         inlayUid = showCard.uid;
         updateAll();
         initButton();

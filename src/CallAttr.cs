@@ -1,0 +1,3 @@
+using System.Collections.Generic;
+
+public delegate void CallAttr(List<AttrChange> atts, int type);

@@ -1,0 +1,4 @@
+public class IntensifyCardWindow : WindowBase
+{
+    public int type;
+}

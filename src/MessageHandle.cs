@@ -1,0 +1,4 @@
+public class MessageHandle
+{
+    public int buttonID;
+}

@@ -1,0 +1,6 @@
+public class PropSample
+{
+    public int iconId;
+    public int qualityId;
+    public int effectValue;
+}

@@ -1,0 +1,4 @@
+public class SuitSample
+{
+    public int type;
+}
