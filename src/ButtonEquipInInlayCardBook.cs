@@ -7,6 +7,7 @@ public class ButtonEquipInInlayCardBook : ButtonBase
     public int source;
     public UITexture icon;
     public UISprite qualityBg;
+    GameObject effect;
 
     public void initInto(int source)
     {
@@ -16,6 +17,10 @@ public class ButtonEquipInInlayCardBook : ButtonBase
     public void updateEquip(Equip equip)
     {
         this.equip = equip;
+        if (effect != null)
+        {
+            Destroy(effect);
+        }
         updateStatus();
     }
 
@@ -28,6 +33,6 @@ public class ButtonEquipInInlayCardBook : ButtonBase
 
     public void createEffect(int type)
     {
-        EffectManager.Instance.CreateEffectCtrlByCache(transform, "Effect/UiEffect/suit_" + type);
+        effect = EffectManager.Instance.CreateEffectCtrlByCache(transform, "Effect/UiEffect/suit_" + type);
     }
 }

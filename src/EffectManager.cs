@@ -4,8 +4,10 @@ public class EffectManager
 {
     public static EffectManager Instance = new EffectManager();
 
-    public void CreateEffectCtrlByCache(Transform parent, string path)
+    public GameObject CreateEffectCtrlByCache(Transform parent, string path)
     {
-        Resources.Load<GameObject>(path).transform.parent = parent;
+        GameObject effect = Resources.Load<GameObject>(path);
+        effect.transform.parent = parent;
+        return effect;
     }
 }
