@@ -1,35 +1,13 @@
 using Xunit;
+using static Host;
 
 // The tests' save: c2 (Fire Fox, Lv.3) wears e2 Leather Armour; c1 wears e1 Bronze Sword; in the bag
 // e3 Dragon Blade (not for c2), e4 Dragon Armour and e5 Jade Ring.
 public class EquipTests
 {
-    static InlayCardBookWindow book()
-    {
-        return UiManager.Instance.getWindow<InlayCardBookWindow>();
-    }
-
     static Equip equip(string uid)
     {
         return StorageManagerment.Instance.getEquip(uid);
-    }
-
-    static string message()
-    {
-        return UiManager.Instance.getWindow<MessageLineWindow>().messageLabel.text;
-    }
-
-    static void start()
-    {
-        Program.start("save.txt");
-    }
-
-    static void run(params string[] commands)
-    {
-        foreach (string command in commands)
-        {
-            Program.execute(command);
-        }
     }
 
     [Fact]
@@ -38,7 +16,7 @@ public class EquipTests
         start();
         GuideManager.Instance.setStep(123004000);
         run("open c2", "click buttonOneKeyEquips");
-        Assert.Equal(new[] { "e4", "e5" }, StorageManagerment.Instance.getRole("c2").equips);
+        Assert.Equal(new[] { "e4", "e5" }, card("c2").equips);
         Assert.Equal(new[] { 0, 1, 1 }, new[] { equip("e2").state, equip("e4").state, equip("e5").state });
         Assert.Equal("Dragon Armour", book().equipItem[1].textLabel.text);
         Assert.Equal("Jade Ring", book().equipItem[3].textLabel.text);
@@ -94,7 +72,7 @@ public class EquipTests
         Assert.Equal("Better equipment replaced the old", message());
 
         start();
-        StorageManagerment.Instance.getRole("c2").equips = new[] { "e4" };
+        card("c2").equips = new[] { "e4" };
         equip("e2").state = 0;
         equip("e4").state = 1;
         equip("e5").state = 1;

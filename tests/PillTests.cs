@@ -1,14 +1,10 @@
 using Xunit;
+using static Host;
 
 // The tests' save: c2 at Lv.3 with 350 exp (50/300), the main card c1 at Lv.8; pills green 2 (100),
 // blue 1 (300), purple 2 (1000).
 public class PillTests
 {
-    static InlayCardBookWindow book()
-    {
-        return UiManager.Instance.getWindow<InlayCardBookWindow>();
-    }
-
     static int held(int sid)
     {
         return StorageManagerment.Instance.getPropNum(sid);
@@ -16,27 +12,7 @@ public class PillTests
 
     static long exp(string uid)
     {
-        return StorageManagerment.Instance.getRole(uid).getEXP();
-    }
-
-    static string message()
-    {
-        return UiManager.Instance.getWindow<MessageLineWindow>().messageLabel.text;
-    }
-
-    // A new scene on the tests' save, then the host's commands.
-    static void start(params string[] commands)
-    {
-        Program.start("save.txt");
-        run(commands);
-    }
-
-    static void run(params string[] commands)
-    {
-        foreach (string command in commands)
-        {
-            Program.execute(command);
-        }
+        return card(uid).getEXP();
     }
 
     [Fact]
@@ -97,7 +73,7 @@ public class PillTests
         Assert.Equal(0, held(71307));
 
         start();
-        StorageManagerment.Instance.getRole("c2").updateExp(1500);
+        card("c2").updateExp(1500);
         run("open c2", "click upOneLevel");
         Assert.Equal(3000, exp("c2"));
         Assert.Equal(new[] { 0, 0, 1 }, new[] { held(71306), held(71307), held(71308) });
@@ -107,12 +83,12 @@ public class PillTests
     public void Refusals()
     {
         start();
-        StorageManagerment.Instance.getRole("c3").updateExp(1000);
+        card("c3").updateExp(1000);
         run("open c3", "pill 1");
         Assert.Equal("This card is at its highest level", message());
 
         start();
-        StorageManagerment.Instance.getRole("c2").updateExp(2700);
+        card("c2").updateExp(2700);
         run("open c2", "pill 3");
         Assert.Equal("MAX", book().expLabel.text);
         run("pill 1");

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
-using UnityEngine;
 using Xunit;
+using static Host;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -20,21 +20,8 @@ public class WindowTests
     static string run(params string[] commands)
     {
         output.GetStringBuilder().Clear();
-        foreach (string command in commands)
-        {
-            Program.execute(command);
-        }
+        Host.run(commands);
         return output.ToString();
-    }
-
-    static InlayCardBookWindow book()
-    {
-        return UiManager.Instance.getWindow<InlayCardBookWindow>();
-    }
-
-    static Card card(string uid)
-    {
-        return StorageManagerment.Instance.getRole(uid);
     }
 
     [Fact]
