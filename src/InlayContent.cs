@@ -23,9 +23,14 @@ public class InlayContent : MonoBehaviour
         int[] attrs = new int[4];
         foreach (string uid in card.inlayUids)
         {
-            for (int type = 1; type <= 3 && uid != "0"; type++)
+            if (uid == "0")
             {
-                attrs[type] += StorageManagerment.Instance.getRole(uid).getAttr(type);
+                continue;
+            }
+            Card inlaid = StorageManagerment.Instance.getRole(uid);
+            for (int type = 1; type <= 3; type++)
+            {
+                attrs[type] += inlaid.getAttr(type);
             }
         }
         attrLabel.text = "+" + attrs[1] + " +" + attrs[2] + " +" + attrs[3];
