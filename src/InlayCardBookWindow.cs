@@ -737,11 +737,11 @@ public class InlayCardBookWindow : WindowBase
             {
                 UpdatePillsData();
                 UpdateExpData(longUseSid, num);
-                // Resets only after the server answers; a release that comes before this could
-                // send the same count again through LongUsePills().
-                longUseCount = 0;
             }
             );
+            // Resets as the pills are sent, so a tick or a release before the server answers
+            // cannot send the same count again.
+            longUseCount = 0;
         }
         else
         {
@@ -763,10 +763,10 @@ public class InlayCardBookWindow : WindowBase
                 {
                     UpdatePillsData();
                     UpdateExpData(longUseSid, num);
-                    longUseCount = 0;
 
                 }
                 );
+                longUseCount = 0;
             }
         }
     }
@@ -787,9 +787,9 @@ public class InlayCardBookWindow : WindowBase
         {
             UpdatePillsData();
             UpdateExpData(longUseSid, num);
-            longUseCount = 0;
         }
         );
+        longUseCount = 0;
     }
 
 
