@@ -350,7 +350,7 @@ public class InlayCardBookWindow : WindowBase
             if (checkEquipPowerValue())
             {
                 EquipOneKeyFPort fport = FPortManager.Instance.getFPort("EquipOneKeyFPort") as EquipOneKeyFPort;
-                fport.access(showCard.uid.ToString(), new CallAttr(equipNewItem));
+                fport.access(showCard.uid, new CallAttr(equipNewItem));
             }
             else
             {
@@ -1064,7 +1064,7 @@ public class InlayCardBookWindow : WindowBase
         // Assumes every level costs oldMaxInlayExp, so a level gain across levels of different
         // cost is only an estimate; it only decides whether the level-up effect plays.
         int addLevel = ((int)oldInlayExp + addExp) / (int)oldMaxInlayExp;
-        int newLevel = (int)oldInlayLvl;
+        int newLevel = oldInlayLvl;
         if (addLevel != 0)
         {
             if (addLevel + oldInlayLvl > maxInlayLvl)
@@ -1116,7 +1116,7 @@ public class InlayCardBookWindow : WindowBase
             oldMaxInlayExp = maxExp;
         }
         cardLv.text = "Lv." + nowlvl + "/" + maxlvl;
-        oldInlayLvl = (int)nowlvl;
+        oldInlayLvl = nowlvl;
         maxInlayLvl = maxlvl;
         UpdateOtherData();
 
