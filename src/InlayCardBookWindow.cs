@@ -176,29 +176,29 @@ public class InlayCardBookWindow : WindowBase
         string[] equipsString = showCard.getEquips();
         if (equipsString != null && showType != 5)
         {
-            Equip temp = null;
+            Equip equip = null;
             for (int j = 0; j < equipsString.Length; j++)
             {
-                temp = StorageManagerment.Instance.getEquip(equipsString[j]);
-                if (temp != null && temp.getPartId() == 1)
+                equip = StorageManagerment.Instance.getEquip(equipsString[j]);
+                if (equip != null && equip.getPartId() == 1)
                 {
-                    equipItem[0].updateEquip(temp);
+                    equipItem[0].updateEquip(equip);
                 }
-                if (temp != null && temp.getPartId() == 2)
+                if (equip != null && equip.getPartId() == 2)
                 {
-                    equipItem[1].updateEquip(temp);
+                    equipItem[1].updateEquip(equip);
                 }
-                if (temp != null && temp.getPartId() == 3)
+                if (equip != null && equip.getPartId() == 3)
                 {
-                    equipItem[2].updateEquip(temp);
+                    equipItem[2].updateEquip(equip);
                 }
-                if (temp != null && temp.getPartId() == 4)
+                if (equip != null && equip.getPartId() == 4)
                 {
-                    equipItem[3].updateEquip(temp);
+                    equipItem[3].updateEquip(equip);
                 }
-                if (temp != null && temp.getPartId() == 5)
+                if (equip != null && equip.getPartId() == 5)
                 {
-                    equipItem[4].updateEquip(temp);
+                    equipItem[4].updateEquip(equip);
                 }
             }
         }
@@ -681,27 +681,27 @@ public class InlayCardBookWindow : WindowBase
     {
         string key = string.Empty;
         GameObject longEffectObj = null;
-        UILabel l = null;
+        UILabel pillLabel = null;
         if (i == 1)
         {
             longUseSid = GREEN_PILL_SID;
             key = "green_exp_pill_0";
             longEffectObj = greenTrans.gameObject;
-            l = greenPillLabel;
+            pillLabel = greenPillLabel;
         }
         else if (i == 2)
         {
             longUseSid = BLUE_PILL_SID;
             key = "blue_exp_pill_0";
             longEffectObj = blueTrans.gameObject;
-            l = bluePillLabel;
+            pillLabel = bluePillLabel;
         }
         else if (i == 3)
         {
             longUseSid = PURPLE_PILL_SID;
             key = "purple_exp_pill_0";
             longEffectObj = purpleTrans.gameObject;
-            l = purplePillLabel;
+            pillLabel = purplePillLabel;
         }
 
         if (isMax)
@@ -752,11 +752,11 @@ public class InlayCardBookWindow : WindowBase
             expLabel.text = newExp + "/" + (int)oldMaxInlayExp;
             // The stock label works as the local countdown of pills left during the hold, so it
             // must hold a number here.
-            int j = StringKit.toInt(l.text);
-            j--;
-            l.text = j.ToString();
+            int pillsLeft = StringKit.toInt(pillLabel.text);
+            pillsLeft--;
+            pillLabel.text = pillsLeft.ToString();
             // The last visible pill is queued, so it is spent now rather than waiting for release.
-            if (j <= 0)
+            if (pillsLeft <= 0)
             {
                 Prop prop = StorageManagerment.Instance.getProp(longUseSid);
                 PropManagerment.Instance.useProp(prop, longUseCount, inlayUid, (num) =>
@@ -804,8 +804,8 @@ public class InlayCardBookWindow : WindowBase
         {
             return;
         }
-        Prop prop1 = StorageManagerment.Instance.getProp(sid);
-        PropManagerment.Instance.useProp(prop1, count, inlayUid, (num) =>
+        Prop prop = StorageManagerment.Instance.getProp(sid);
+        PropManagerment.Instance.useProp(prop, count, inlayUid, (num) =>
         {
             UpdatePillsData();
             UpdateExpData(sid, num);
@@ -823,11 +823,11 @@ public class InlayCardBookWindow : WindowBase
         {
             return;
         }
-        Prop prop1 = null;
+        Prop prop = null;
         if (upLvlGreenCount != 0)
         {
-            prop1 = StorageManagerment.Instance.getProp(GREEN_PILL_SID);
-            PropManagerment.Instance.useProp(prop1, upLvlGreenCount, inlayUid, (num) =>
+            prop = StorageManagerment.Instance.getProp(GREEN_PILL_SID);
+            PropManagerment.Instance.useProp(prop, upLvlGreenCount, inlayUid, (num) =>
             {
                 UpdatePillsData();
                 UpdateExpData(GREEN_PILL_SID, num);
@@ -837,8 +837,8 @@ public class InlayCardBookWindow : WindowBase
 
         if (upLvlBlueCount != 0)
         {
-            prop1 = StorageManagerment.Instance.getProp(BLUE_PILL_SID);
-            PropManagerment.Instance.useProp(prop1, upLvlBlueCount, inlayUid, (num) =>
+            prop = StorageManagerment.Instance.getProp(BLUE_PILL_SID);
+            PropManagerment.Instance.useProp(prop, upLvlBlueCount, inlayUid, (num) =>
             {
                 UpdatePillsData();
                 UpdateExpData(BLUE_PILL_SID, num);
@@ -848,8 +848,8 @@ public class InlayCardBookWindow : WindowBase
 
         if (upLvlPurpleCount != 0)
         {
-            prop1 = StorageManagerment.Instance.getProp(PURPLE_PILL_SID);
-            PropManagerment.Instance.useProp(prop1, upLvlPurpleCount, inlayUid, (num) =>
+            prop = StorageManagerment.Instance.getProp(PURPLE_PILL_SID);
+            PropManagerment.Instance.useProp(prop, upLvlPurpleCount, inlayUid, (num) =>
             {
                 UpdatePillsData();
                 UpdateExpData(PURPLE_PILL_SID, num);
