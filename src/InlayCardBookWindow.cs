@@ -680,27 +680,23 @@ public class InlayCardBookWindow : WindowBase
     public void LongUseOnePill(int i)
     {
         string key = string.Empty;
-        GameObject longEffectObj = null;
         UILabel pillLabel = null;
         if (i == 1)
         {
             longUseSid = GREEN_PILL_SID;
             key = "green_exp_pill_0";
-            longEffectObj = greenTrans.gameObject;
             pillLabel = greenPillLabel;
         }
         else if (i == 2)
         {
             longUseSid = BLUE_PILL_SID;
             key = "blue_exp_pill_0";
-            longEffectObj = blueTrans.gameObject;
             pillLabel = bluePillLabel;
         }
         else if (i == 3)
         {
             longUseSid = PURPLE_PILL_SID;
             key = "purple_exp_pill_0";
-            longEffectObj = purpleTrans.gameObject;
             pillLabel = purplePillLabel;
         }
 
