@@ -1,6 +1,4 @@
-using System;
-
-// Hands out the ports that talk to the server, by type or by class name.
+// Hands out the ports that talk to the server, by type.
 public class FPortManager
 {
     public static FPortManager Instance = new FPortManager();
@@ -8,10 +6,5 @@ public class FPortManager
     public T getFPort<T>() where T : new()
     {
         return new T();
-    }
-
-    public object getFPort(string name)
-    {
-        return Activator.CreateInstance(Type.GetType(name));
     }
 }

@@ -349,7 +349,7 @@ public class InlayCardBookWindow : WindowBase
             // pointed elsewhere, with tutorial steps first.
             if (checkEquipPowerValue())
             {
-                EquipOneKeyFPort fport = FPortManager.Instance.getFPort("EquipOneKeyFPort") as EquipOneKeyFPort;
+                EquipOneKeyFPort fport = FPortManager.Instance.getFPort<EquipOneKeyFPort>();
                 fport.access(showCard.uid, new CallAttr(equipNewItem));
             }
             else
