@@ -552,10 +552,10 @@ public class InlayCardBookWindow : WindowBase
     }
 
     /// <summary>
-    /// True when some equipment not flagged by state bit 1 (apparently not yet worn), and allowed
-    /// for this card's sid, is better than the current gear: either it fills an empty slot for its
-    /// part, or it has more power than the item in that part. It also sets the one-key equip
-    /// button's effect.
+    /// True when some equipment not flagged by state bit 1 (not worn), and allowed for this card's
+    /// sid, is better than the current gear: either it fills an empty slot for its part, or it has
+    /// more power than the item in that part. equipNewItem shows the one-key equip button's effect
+    /// by it.
     /// </summary>
     bool checkEquipPowerValue()
     {
