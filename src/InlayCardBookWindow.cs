@@ -1052,7 +1052,7 @@ public class InlayCardBookWindow : WindowBase
     /// <summary>
     /// Updates the display after the server reports num pills used, starting from the cached
     /// experience and level. Example: cached 80/100 at level 5, 3 pills of 30: (80+90)/100 = 1
-    /// level gained, so level 6, capped at maxInlayLvl.
+    /// level gained, so the level-up effect plays.
     /// </summary>
     void UpdateExpData(int id, int num)
     {
@@ -1060,18 +1060,6 @@ public class InlayCardBookWindow : WindowBase
         // Assumes every level costs oldMaxInlayExp, so a level gain across levels of different
         // cost is only an estimate; it only decides whether the level-up effect plays.
         int addLevel = ((int)oldInlayExp + addExp) / (int)oldMaxInlayExp;
-        int newLevel = oldInlayLvl;
-        if (addLevel != 0)
-        {
-            if (addLevel + oldInlayLvl > maxInlayLvl)
-            {
-                newLevel = maxInlayLvl;
-            }
-            else
-            {
-                newLevel = addLevel + oldInlayLvl;
-            }
-        }
         if (addLevel >= 1)
         {
             EffectManager.Instance.CreateEffectCtrlByCache(inlayAttrContent.qualityTexture.transform, "Effect/UiEffect/levelupEffect");
